@@ -14,6 +14,7 @@ using System.Linq;
 using EntityStates.Commando;
 using KinematicCharacterController;
 using System.ComponentModel;
+using Component = UnityEngine.Component;
 namespace Syribex
 {
     [BepInDependency("com.bepis.r2api.content_management", BepInDependency.DependencyFlags.HardDependency)]

@@ -18,7 +18,7 @@ namespace Syribex
     /// <summary>
     /// Prefab, effect, skin and material helpers used while the content is set up.
     /// </summary>
-    class Utils
+    static class Utils
     {
         /// <summary>
         /// Clones a model for display and disables its CharacterModel. Every renderer's material is
@@ -262,7 +262,7 @@ namespace Syribex
         /// Adds the effect components only where missing, then registers the effect. Set-up must
         /// finish before ContentAddition.AddEffect.
         /// </summary>
-        internal static void RegisterEffect(GameObject effect, float duration, string soundName = "", bool parentToReferencedTransform = true, bool positionAtReferencedTransform = true)
+        internal static void RegisterEffect(this GameObject effect, float duration = 2f, string sound = "", bool parentToReferencedTransform = true, bool positionAtReferencedTransform = true)
         {
             // Add EffectComponent
             var component = effect.GetComponent<EffectComponent>();
@@ -288,7 +288,7 @@ namespace Syribex
             component.parentToReferencedTransform = parentToReferencedTransform;
             component.positionAtReferencedTransform = positionAtReferencedTransform;
 
-            component.soundName = soundName;
+            component.soundName = sound;
 
             ContentAddition.AddEffect(effect);
         }
