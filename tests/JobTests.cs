@@ -98,6 +98,9 @@ namespace Syribex.Tests
             Assert.Equal(15.6f, axe.GetComponent<ProjectileDamage>().damage, 3);
             Assert.Equal(DamageType.Generic, axe.GetComponent<ProjectileDamage>().damageType);
             Assert.Single(PlayingIds(body.gameObject, Sounds.Play_Syribex_Auto_Cast));
+            var animator = body.modelLocator.modelTransform.GetComponent<Animator>();
+            var gesture = animator.GetCurrentAnimatorStateInfo(animator.GetLayerIndex("Gesture, Override"));
+            Assert.True(gesture.IsName("right") || gesture.IsName("left"));
             Time.Step(0.55f);
             Assert.IsType<PrimaryEnd>(weapon.state);
             Time.Step(0.25f);
@@ -129,6 +132,7 @@ namespace Syribex.Tests
             body.GetComponent<SkillLocator>().primary.ExecuteIfReady();
             Time.Step(0.4f);
             Assert.Equal(110f - 29.4f, health.health, 3);
+            Assert.Equal(0f, enemy.GetComponent<Rigidbody>().velocity.magnitude);
             Assert.Empty(FiredBy(body));
             Assert.Equal(0, body.GetBuffCount(Prefabs.axeBuff));
             Time.Step(0.3f);
@@ -188,6 +192,23 @@ namespace Syribex.Tests
             Time.Step(5f);
             Assert.Equal(1f, body.attackSpeed, 4);
             Assert.Equal(7f, body.moveSpeed, 4);
+
+            Assert.Equal(1.5f, SpinningAxeTimeAfterAPlainHit(bloodRush: true), 4);
+            Assert.Equal(0.5f, SpinningAxeTimeAfterAPlainHit(bloodRush: false), 4);
+        }
+
+        // How far a plain Wicked Blades hit, thrown 0.5 s before, has moved the Spinning Axe timer.
+        float SpinningAxeTimeAfterAPlainHit(bool bloodRush)
+        {
+            var body = SpawnSyribex();
+            var hits = RecordHits(SpawnEnemy(10f));
+            var timer = body.GetComponent<AxeBehaviour>();
+            if (bloodRush) body.AddTimedBuff(Prefabs.speedBuff, 5f);
+            var before = timer.stopwatch;
+            body.GetComponent<SkillLocator>().primary.ExecuteIfReady();
+            Time.Step(0.5f);
+            Assert.Single(hits);
+            return timer.stopwatch - before;
         }
 
         [Fact]
@@ -228,6 +249,57 @@ namespace Syribex.Tests
             Time.Step(2f);
             Assert.False(boomerang);
             Assert.True(alone.GetComponent<AxeBehaviour>().calledBack);
+        }
+
+        [Fact]
+        public void ACriticalThrowBypassesOneShotProtectionAndPlaysTheFullBodyAnimation()
+        {
+            var body = SpawnSyribex();
+            body.baseCrit = 100f;
+            body.RecalculateStats();
+            body.GetComponent<SkillLocator>().primary.ExecuteIfReady();
+            Time.Step(0.25f);
+            var axe = Assert.Single(FiredBy(body));
+            Assert.True(axe.GetComponent<ProjectileDamage>().crit);
+            Assert.Equal(DamageType.BypassOneShotProtection, axe.GetComponent<ProjectileDamage>().damageType);
+            var animator = body.modelLocator.modelTransform.GetComponent<Animator>();
+            var fullBody = animator.GetCurrentAnimatorStateInfo(animator.GetLayerIndex("FullBody, Override"));
+            Assert.True(fullBody.IsName("rightcrit") || fullBody.IsName("leftcrit"));
+        }
+
+        [Fact]
+        public void ACaughtAxeNeverRaisesTheStacksPastTwo()
+        {
+            var body = SpawnSyribex();
+            SpawnEnemy(10f);
+            body.AddBuff(Prefabs.axeBuff);
+            body.GetComponent<SkillLocator>().primary.ExecuteIfReady();
+            Time.Step(0.4f);
+            body.AddBuff(Prefabs.axeBuff);
+            body.AddBuff(Prefabs.axeBuff);
+            Time.Step(0.3f);
+            Assert.Equal(2, body.GetBuffCount(Prefabs.axeBuff));
+            Assert.Single(PlayingIds(body.gameObject, Sounds.Play_Syribex_Catch));
+        }
+
+        [Fact]
+        public void Skin11PlaysItsOwnSounds()
+        {
+            var body = SpawnSyribex(11);
+            var slots = body.GetComponent<SkillLocator>();
+            slots.secondary.ExecuteIfReady();
+            slots.utility.ExecuteIfReady();
+            Time.Step(0.8f);
+            Assert.True(slots.special.ExecuteIfReady());
+            Time.Step(0.3f);
+            var boomerang = Assert.Single(FiredBy(body), p => p.GetComponent<BoomerangProjectile>());
+            Assert.Single(PlayingIds(boomerang, Sounds.Play_Syribex_Skin_R_Mis));
+            Time.Step(8f);
+            foreach (var sound in new[] { Sounds.Play_Syribex_Skin_E_Cast, Sounds.Play_Syribex_Skin_W_Cast, Sounds.Play_Syribex_Skin_R_Cast, Sounds.Play_Syribex_Skin_Spin_Cast })
+                Assert.Single(PlayingIds(body.gameObject, sound));
+            Assert.Single(PlayingIds(boomerang, Sounds.Play_Syribex_Skin_R_Return));
+            var plain = new object[] { Sounds.Play_Syribex_E_Cast, Sounds.Play_Syribex_W_Cast, Sounds.Play_Syribex_R_Cast, Sounds.Play_Syribex_Spin_Cast, Sounds.Play_Syribex_R_Mis, Sounds.Play_Syribex_R_Return };
+            Assert.DoesNotContain(AkSoundEngine.posted, p => (p.gameObject == body.gameObject || p.gameObject == boomerang) && plain.Contains(p.eventId));
         }
     }
 }
