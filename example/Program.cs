@@ -12,8 +12,6 @@ new GameObject("BepInEx_Manager").AddComponent<MainPlugin>();
 var survivor = ContentAddition.survivorDefs.Single();
 Console.WriteLine($"Survivor: {Language.GetString(survivor.cachedName)} ({survivor.bodyPrefab.name})");
 Console.WriteLine(Language.GetString(survivor.descriptionToken).Trim());
-var slots = survivor.bodyPrefab.GetComponent<SkillLocator>();
-Console.WriteLine("Passive: " + Language.GetString(slots.passiveSkill.skillNameToken));
 Console.WriteLine("Skills: " + string.Join(", ", ContentAddition.skillDefs.Select(s => Language.GetString(s.skillNameToken))));
 var skins = survivor.bodyPrefab.GetComponent<ModelLocator>().modelTransform.GetComponent<ModelSkinController>().skins;
 Console.WriteLine("Skins: " + string.Join(", ", skins.Select(s => Language.GetString(s.nameToken))));

@@ -144,7 +144,7 @@ namespace RoR2
 
     public class DamageInfo
     {
-        public float damage, procCoefficient = 1f;
+        public float damage;
         public bool crit;
         public GameObject attacker, inflictor;
         public Vector3 position, force;
@@ -261,13 +261,7 @@ namespace RoR2
     public class ModelSkinController : MonoBehaviour
     {
         public SkinDef[] skins;
-        public int currentSkinIndex = -1;
-
-        public void ApplySkin(int skinIndex)
-        {
-            skins[skinIndex].Apply(gameObject);
-            currentSkinIndex = skinIndex;
-        }
+        public void ApplySkin(int skinIndex) => skins[skinIndex].Apply(gameObject);
     }
 
     public class CharacterDirection : MonoBehaviour
@@ -470,7 +464,7 @@ namespace RoR2
     {
         public Vector3 origin;
         public Quaternion rotation = Quaternion.identity;
-        public float genericFloat, scale = 1f;
+        public float genericFloat;
         public GameObject rootObject;
         public void SetHurtBoxReference(HurtBox hurtBox) => rootObject = hurtBox ? hurtBox.gameObject : null;
     }
@@ -480,7 +474,6 @@ namespace RoR2
         public bool applyScale, parentToReferencedTransform, positionAtReferencedTransform;
         public EffectIndex effectIndex;
         public string soundName;
-        public EffectData effectData;
 
         void Start()
         {
@@ -512,9 +505,7 @@ namespace RoR2
         {
             var effect = UnityEngine.Object.Instantiate(effectPrefab, effectData.origin, effectData.rotation);
             var component = effect.GetComponent<EffectComponent>();
-            if (!component) return;
-            component.effectData = effectData;
-            if (effectData.rootObject && component.parentToReferencedTransform) effect.transform.SetParent(effectData.rootObject.transform);
+            if (component && effectData.rootObject && component.parentToReferencedTransform) effect.transform.SetParent(effectData.rootObject.transform);
         }
 
         public static void SimpleEffect(GameObject effectPrefab, Vector3 position, Quaternion rotation, bool transmit) =>
