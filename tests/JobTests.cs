@@ -138,6 +138,8 @@ namespace Syribex.Tests
             Time.Step(0.3f);
             Assert.Equal(1, body.GetBuffCount(Prefabs.axeBuff));
             Assert.Single(PlayingIds(body.gameObject, Sounds.Play_Syribex_Catch));
+            var below = body.transform.position - new Vector3(0f, 0.8f, 0f);
+            Assert.Contains(Resources.FindObjectsOfTypeAll<EffectComponent>(), e => e.name == "SyribexCatchEffect(Clone)" && e.gameObject.activeInHierarchy && Vector3.Distance(e.transform.position, below) < 1e-4f);
 
             var thrower = SpawnSyribex();
             var wall = new GameObject("Wall");
