@@ -80,8 +80,7 @@ namespace RoR2
         public float level = 1f;
         public float damage, attackSpeed, crit, moveSpeed;
         readonly List<BuffDef> buffs = new List<BuffDef>();
-        readonly List<BuffDef> timedBuffs = new List<BuffDef>();
-        readonly List<float> timedBuffEnds = new List<float>();
+        readonly List<(BuffDef buffDef, float end)> timedBuffs = new List<(BuffDef, float)>();
 
         public ModelLocator modelLocator => GetComponent<ModelLocator>();
         public HurtBox mainHurtBox => modelLocator.modelTransform.GetComponent<HurtBoxGroup>().mainHurtBox;
@@ -119,25 +118,22 @@ namespace RoR2
         // A buff that does not stack has its one timer renewed; each stack of one that does has its own.
         public void AddTimedBuff(BuffDef buffDef, float duration)
         {
-            var i = timedBuffs.IndexOf(buffDef);
+            var i = timedBuffs.FindIndex(t => t.buffDef == buffDef);
             if (!buffDef.canStack && i >= 0)
             {
-                timedBuffEnds[i] = Math.Max(timedBuffEnds[i], Time.fixedTime + duration);
+                timedBuffs[i] = (buffDef, Math.Max(timedBuffs[i].end, Time.fixedTime + duration));
                 return;
             }
             AddBuff(buffDef);
-            timedBuffs.Add(buffDef);
-            timedBuffEnds.Add(Time.fixedTime + duration);
+            timedBuffs.Add((buffDef, Time.fixedTime + duration));
         }
 
         void FixedUpdate()
         {
-            for (int i = timedBuffs.Count - 1; i >= 0; i--)
+            foreach (var timed in timedBuffs.Where(t => Time.fixedTime >= t.end).ToList())
             {
-                if (Time.fixedTime < timedBuffEnds[i]) continue;
-                RemoveBuff(timedBuffs[i]);
-                timedBuffs.RemoveAt(i);
-                timedBuffEnds.RemoveAt(i);
+                timedBuffs.Remove(timed);
+                RemoveBuff(timed.buffDef);
             }
         }
     }
@@ -397,9 +393,7 @@ namespace RoR2
         public enum SkillOverridePriority { Default, Loadout, Upgrade, Replacement, Contextual, Network }
 
         SkillFamily _skillFamily;
-        readonly List<object> overrideSources = new List<object>();
-        readonly List<SkillDef> overrideDefs = new List<SkillDef>();
-        readonly List<SkillOverridePriority> overridePriorities = new List<SkillOverridePriority>();
+        readonly List<(object source, SkillDef skillDef, SkillOverridePriority priority)> overrides = new List<(object, SkillDef, SkillOverridePriority)>();
         public int stock;
         public float rechargeStopwatch;
 
@@ -407,37 +401,13 @@ namespace RoR2
         public SkillDef baseSkill => _skillFamily ? _skillFamily.variants[0].skillDef : null;
 
         // While overrides are set, the one of the highest priority stands in the slot.
-        public SkillDef skillDef
-        {
-            get
-            {
-                if (overrideDefs.Count == 0) return baseSkill;
-                return overrideDefs[overridePriorities.IndexOf(overridePriorities.Max())];
-            }
-        }
+        public SkillDef skillDef => overrides.Count == 0 ? baseSkill : overrides.OrderByDescending(o => o.priority).First().skillDef;
 
         void Awake() => stock = baseSkill ? baseSkill.baseMaxStock : 0;
 
-        public void SetSkillOverride(object source, SkillDef skillDef, SkillOverridePriority priority)
-        {
-            overrideSources.Add(source);
-            overrideDefs.Add(skillDef);
-            overridePriorities.Add(priority);
-        }
-
-        public void UnsetSkillOverride(object source, SkillDef skillDef, SkillOverridePriority priority)
-        {
-            for (int i = 0; i < overrideDefs.Count; i++)
-            {
-                if (overrideSources[i] != source || overrideDefs[i] != skillDef || overridePriorities[i] != priority) continue;
-                overrideSources.RemoveAt(i);
-                overrideDefs.RemoveAt(i);
-                overridePriorities.RemoveAt(i);
-                return;
-            }
-        }
-
-        public bool HasSkillOverrideOfPriority(SkillOverridePriority priority) => overridePriorities.Contains(priority);
+        public void SetSkillOverride(object source, SkillDef skillDef, SkillOverridePriority priority) => overrides.Add((source, skillDef, priority));
+        public void UnsetSkillOverride(object source, SkillDef skillDef, SkillOverridePriority priority) => overrides.Remove((source, skillDef, priority));
+        public bool HasSkillOverrideOfPriority(SkillOverridePriority priority) => overrides.Any(o => o.priority == priority);
 
         public bool ExecuteIfReady()
         {
