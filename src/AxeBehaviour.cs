@@ -17,6 +17,7 @@ namespace Syribex
         private Animator animator;
         public bool left;
         public bool right;
+        public bool firedL;
         public float stopwatch;
         private CharacterBody body;
         public bool calledBack;

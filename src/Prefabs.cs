@@ -319,7 +319,7 @@ namespace Syribex
             projectileAttack.impactEffect = largeImpactEffect;
 
             //Stop it from doing extra damage
-            GameObject.Destroy(ultAxeBaseProjectile.GetComponent<BoxCollider>());
+            GameObject.DestroyImmediate(ultAxeBaseProjectile.GetComponent<BoxCollider>());
 
             //Add the projectile to R2API
             ContentAddition.AddProjectile(ultAxeBaseProjectile);

@@ -27,10 +27,13 @@ namespace Syribex
         private float duration;
 
         /// <summary>
-        /// Static, so the alternating hand is shared across every instance of this state and every
-        /// character using it.
+        /// Kept on the character's AxeBehaviour, so each character alternates its own hand.
         /// </summary>
-        private static bool firedL;
+        private bool firedL
+        {
+            get { return behaviour.firedL; }
+            set { behaviour.firedL = value; }
+        }
 
         private bool hasFired;
 

@@ -244,10 +244,11 @@ namespace Syribex.Tests
             Assert.Single(PlayingIds(boomerang, Sounds.Play_Syribex_R_Return));
             Assert.Equal(2, hits.Count);
 
-            var alone = SpawnSyribex();
+            var alone = SpawnSyribex(1);
             alone.GetComponent<SkillLocator>().special.ExecuteIfReady();
             Time.Step(0.4f);
             boomerang = Assert.Single(FiredBy(alone));
+            Assert.False(boomerang.GetComponent<BoxCollider>());
             Time.Step(2f);
             Assert.False(boomerang);
             Assert.True(alone.GetComponent<AxeBehaviour>().calledBack);
