@@ -14,7 +14,6 @@ using System.Linq;
 using EntityStates.Commando;
 using KinematicCharacterController;
 using System.ComponentModel;
-using Component = UnityEngine.Component;
 namespace Syribex
 {
     [BepInDependency("com.bepis.r2api.content_management", BepInDependency.DependencyFlags.HardDependency)]
@@ -83,7 +82,7 @@ namespace Syribex
             Destroy(characterPrefab.transform.Find("AimOrigin").gameObject);
 
 
-            GameObject gameObject = Assets.MainAssetBundle.LoadAsset<GameObject>("syribex");
+            GameObject model = Assets.MainAssetBundle.LoadAsset<GameObject>("syribex");
 
             //creation of modelbase, the parent to the actual model
             GameObject modelBase = new GameObject("ModelBase");
@@ -103,117 +102,117 @@ namespace Syribex
 
             // The loaded asset itself is reparented here, with no instance made, so the bundle's
             // own object becomes the model under ModelBase.
-            Transform modelBaseTransform = gameObject.transform;
-            modelBaseTransform.parent = modelBase.transform;
-            modelBaseTransform.localPosition = Vector3.zero;
-            modelBaseTransform.localScale = new Vector3(1f, 1f, 1f);
-            modelBaseTransform.localRotation = Quaternion.identity;
+            Transform modelTransform = model.transform;
+            modelTransform.parent = modelBase.transform;
+            modelTransform.localPosition = Vector3.zero;
+            modelTransform.localScale = new Vector3(1f, 1f, 1f);
+            modelTransform.localRotation = Quaternion.identity;
 
             //again, this aligns the body to match our model
-            CharacterDirection component3 = characterPrefab.GetComponent<CharacterDirection>();
-            component3.moveVector = Vector3.zero;
-            component3.targetTransform = modelBase.transform;
-            component3.overrideAnimatorForwardTransform = null;
-            component3.rootMotionAccumulator = null;
-            component3.modelAnimator = gameObject.GetComponentInChildren<Animator>();
-            component3.driveFromRootRotation = false;
-            component3.turnSpeed = 720f;
+            CharacterDirection characterDirection = characterPrefab.GetComponent<CharacterDirection>();
+            characterDirection.moveVector = Vector3.zero;
+            characterDirection.targetTransform = modelBase.transform;
+            characterDirection.overrideAnimatorForwardTransform = null;
+            characterDirection.rootMotionAccumulator = null;
+            characterDirection.modelAnimator = model.GetComponentInChildren<Animator>();
+            characterDirection.driveFromRootRotation = false;
+            characterDirection.turnSpeed = 720f;
 
             //now we adjust the stats and such to our character's design
 
-            CharacterBody component4 = characterPrefab.GetComponent<CharacterBody>();
-            component4.name = "SyribexBody";
-            component4.baseNameToken = "SYRIBEX_NAME";
-            component4.subtitleNameToken = "SYRIBEX_SUBTITLE";
+            CharacterBody characterBody = characterPrefab.GetComponent<CharacterBody>();
+            characterBody.name = "SyribexBody";
+            characterBody.baseNameToken = "SYRIBEX_NAME";
+            characterBody.subtitleNameToken = "SYRIBEX_SUBTITLE";
 
-            component4.bodyFlags = CharacterBody.BodyFlags.ImmuneToExecutes;
-            component4.rootMotionInMainState = false;
-            component4.mainRootSpeed = 0f;
-            component4.baseMaxHealth = 110f;
-            component4.levelMaxHealth = 35f;
-            component4.baseRegen = 1f;
-            component4.levelRegen = 0.33f;
-            component4.baseMaxShield = 0f;
-            component4.levelMaxShield = 0f;
-            component4.baseMoveSpeed = 7f;
-            component4.levelMoveSpeed = 0f;
-            component4.baseAcceleration = 110f;
-            component4.baseJumpPower = 15f;
-            component4.levelJumpPower = 0f;
-            component4.baseDamage = 12f;
-            component4.levelDamage = 2.4f;
-            component4.baseAttackSpeed = 1f;
-            component4.levelAttackSpeed = 0f;
-            component4.baseCrit = 1f;
-            component4.levelCrit = 0f;
-            component4.baseArmor = 0f;
-            component4.levelArmor = 0f;
-            component4.baseJumpCount = 1;
-            component4.sprintingSpeedMultiplier = 1.45f;
-            component4.wasLucky = false;
-            component4.hideCrosshair = false;
-            component4.aimOriginTransform = aimOrigin.transform;
-            component4.hullClassification = HullClassification.Human;
-            component4.portraitIcon = Assets.MainAssetBundle.LoadAsset<Sprite>("portrait").texture;
-            component4.isChampion = false;
-            component4.currentVehicle = null;
-            component4.skinIndex = 0u;
+            characterBody.bodyFlags = CharacterBody.BodyFlags.ImmuneToExecutes;
+            characterBody.rootMotionInMainState = false;
+            characterBody.mainRootSpeed = 0f;
+            characterBody.baseMaxHealth = 110f;
+            characterBody.levelMaxHealth = 35f;
+            characterBody.baseRegen = 1f;
+            characterBody.levelRegen = 0.33f;
+            characterBody.baseMaxShield = 0f;
+            characterBody.levelMaxShield = 0f;
+            characterBody.baseMoveSpeed = 7f;
+            characterBody.levelMoveSpeed = 0f;
+            characterBody.baseAcceleration = 110f;
+            characterBody.baseJumpPower = 15f;
+            characterBody.levelJumpPower = 0f;
+            characterBody.baseDamage = 12f;
+            characterBody.levelDamage = 2.4f;
+            characterBody.baseAttackSpeed = 1f;
+            characterBody.levelAttackSpeed = 0f;
+            characterBody.baseCrit = 1f;
+            characterBody.levelCrit = 0f;
+            characterBody.baseArmor = 0f;
+            characterBody.levelArmor = 0f;
+            characterBody.baseJumpCount = 1;
+            characterBody.sprintingSpeedMultiplier = 1.45f;
+            characterBody.wasLucky = false;
+            characterBody.hideCrosshair = false;
+            characterBody.aimOriginTransform = aimOrigin.transform;
+            characterBody.hullClassification = HullClassification.Human;
+            characterBody.portraitIcon = Assets.MainAssetBundle.LoadAsset<Sprite>("portrait").texture;
+            characterBody.isChampion = false;
+            characterBody.currentVehicle = null;
+            characterBody.skinIndex = 0u;
             // The robocrate pod is the drop pod this character spawns in at the start of a run.
-            component4.preferredPodPrefab = RoR2.LegacyResourcesAPI.Load<GameObject>("prefabs/networkedobjects/robocratepod");
-            component4.bodyColor = characterColor;
+            characterBody.preferredPodPrefab = RoR2.LegacyResourcesAPI.Load<GameObject>("prefabs/networkedobjects/robocratepod");
+            characterBody.bodyColor = characterColor;
 
-            CharacterMotor component5 = characterPrefab.GetComponent<CharacterMotor>();
-            component5.walkSpeedPenaltyCoefficient = 1f;
-            component5.characterDirection = component3;
-            component5.muteWalkMotion = false;
-            component5.mass = 160f;
-            component5.airControl = 0.25f;
-            component5.disableAirControlUntilCollision = false;
-            component5.generateParametersOnAwake = true;
+            CharacterMotor characterMotor = characterPrefab.GetComponent<CharacterMotor>();
+            characterMotor.walkSpeedPenaltyCoefficient = 1f;
+            characterMotor.characterDirection = characterDirection;
+            characterMotor.muteWalkMotion = false;
+            characterMotor.mass = 160f;
+            characterMotor.airControl = 0.25f;
+            characterMotor.disableAirControlUntilCollision = false;
+            characterMotor.generateParametersOnAwake = true;
 
-            InputBankTest component6 = characterPrefab.GetComponent<InputBankTest>();
-            component6.moveVector = Vector3.zero;
+            InputBankTest inputBank = characterPrefab.GetComponent<InputBankTest>();
+            inputBank.moveVector = Vector3.zero;
 
 
-            CameraTargetParams component7 = characterPrefab.GetComponent<CameraTargetParams>();
+            CameraTargetParams cameraTargetParams = characterPrefab.GetComponent<CameraTargetParams>();
             // Camera settings are taken from the stock commando body so the view behaves the same
             // as for that character.
-            component7.cameraParams = RoR2.LegacyResourcesAPI.Load<GameObject>("Prefabs/CharacterBodies/CommandoBody").GetComponent<CameraTargetParams>().cameraParams;
-            component7.cameraPivotTransform = null;
-            component7.recoil = Vector2.zero;
-            component7.dontRaycastToPivot = false;
+            cameraTargetParams.cameraParams = RoR2.LegacyResourcesAPI.Load<GameObject>("Prefabs/CharacterBodies/CommandoBody").GetComponent<CameraTargetParams>().cameraParams;
+            cameraTargetParams.cameraPivotTransform = null;
+            cameraTargetParams.recoil = Vector2.zero;
+            cameraTargetParams.dontRaycastToPivot = false;
 
      
 
-            ModelLocator component8 = characterPrefab.GetComponent<ModelLocator>();
-            component8.modelTransform = modelBaseTransform;
-            component8.modelBaseTransform = modelBase.transform;
-            component8.dontReleaseModelOnDeath = false;
-            component8.autoUpdateModelTransform = true;
-            component8.dontDetatchFromParent = false;
-            component8.noCorpse = false;
-            component8.normalizeToFloor = false;
-            component8.preserveModel = false;
+            ModelLocator modelLocator = characterPrefab.GetComponent<ModelLocator>();
+            modelLocator.modelTransform = modelTransform;
+            modelLocator.modelBaseTransform = modelBase.transform;
+            modelLocator.dontReleaseModelOnDeath = false;
+            modelLocator.autoUpdateModelTransform = true;
+            modelLocator.dontDetatchFromParent = false;
+            modelLocator.noCorpse = false;
+            modelLocator.normalizeToFloor = false;
+            modelLocator.preserveModel = false;
           
             //here we have something that holds all the separate skin objects in the transform list of our actual model
-            ChildLocator childLocator = gameObject.GetComponent<ChildLocator>();
+            ChildLocator childLocator = model.GetComponent<ChildLocator>();
             
-            CharacterModel characterModel = gameObject.AddComponent<CharacterModel>();
-            SkinnedMeshRenderer[] componentsInChildren = gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
-            List<CharacterModel.RendererInfo> list = new List<CharacterModel.RendererInfo>();
-            for (int i = 0; i < componentsInChildren.Length; i++)
+            CharacterModel characterModel = model.AddComponent<CharacterModel>();
+            SkinnedMeshRenderer[] renderers = model.GetComponentsInChildren<SkinnedMeshRenderer>();
+            List<CharacterModel.RendererInfo> rendererInfos = new List<CharacterModel.RendererInfo>();
+            for (int i = 0; i < renderers.Length; i++)
             {
-                list.Add(new CharacterModel.RendererInfo
+                rendererInfos.Add(new CharacterModel.RendererInfo
                 {
-                    renderer = componentsInChildren[i],
-                    defaultMaterial = Utils.InstantiateMaterial((componentsInChildren[i].material.mainTexture)),
+                    renderer = renderers[i],
+                    defaultMaterial = Utils.InstantiateMaterial(renderers[i].material.mainTexture),
                     defaultShadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On,
                     ignoreOverlays = false
                 });
 
             }
-            CharacterModel.RendererInfo[] defaultRendererInfos = list.ToArray();
-            characterModel.body = component4;
+            CharacterModel.RendererInfo[] defaultRendererInfos = rendererInfos.ToArray();
+            characterModel.body = characterBody;
             characterModel.baseRendererInfos = defaultRendererInfos;
             characterModel.autoPopulateLightInfos = true;
             characterModel.invisibilityCount = 0;
@@ -221,11 +220,10 @@ namespace Syribex
 
             // mainSkinnedMeshRenderer is not public, so it is set through reflection; it assumes
             // the model has at least one SkinnedMeshRenderer, and an empty array would throw here.
-            Reflection.SetFieldValue<SkinnedMeshRenderer>(characterModel, "mainSkinnedMeshRenderer", componentsInChildren[0]);
+            Reflection.SetFieldValue<SkinnedMeshRenderer>(characterModel, "mainSkinnedMeshRenderer", renderers[0]);
 
-            GameObject gameObject2 = modelBaseTransform.gameObject;
             //now for making our actual character skins
-            ModelSkinController modelSkinController = gameObject2.AddComponent<ModelSkinController>();
+            ModelSkinController modelSkinController = model.AddComponent<ModelSkinController>();
 
             LanguageAPI.Add("DRAVENBODY_DEFAULT_SKIN_NAME", "Default");
             LanguageAPI.Add("DRAVENBODY_SKIN01_NAME", "Soul Reaver");
@@ -243,7 +241,7 @@ namespace Syribex
             LanguageAPI.Add("DRAVENBODY_SKIN10_NAME", "Fright Night");
             LanguageAPI.Add("DRAVENBODY_SKIN11_NAME", "High Noon");
 
-            List<GameObject> list2 = new List<GameObject>
+            List<GameObject> skinObjects = new List<GameObject>
             {
                 //this finds the 12 different skin objects we will be setting up now
                 childLocator.FindChild("base").gameObject,
@@ -263,24 +261,24 @@ namespace Syribex
             // Index 10 is used both in the skin object list and in the renderer list, so it relies
             // on the renderer order lining up with the skin objects; if the model has fewer than
             // eleven renderers this line throws.
-            list2[10].AddComponent<SkinTextureSwapBehaviour>().mat = defaultRendererInfos[10].defaultMaterial;
+            skinObjects[10].AddComponent<SkinTextureSwapBehaviour>().mat = defaultRendererInfos[10].defaultMaterial;
 
             // The skins array order has to match the name tokens and the child names "base"
             // through "skin11"; the loadout index is the position in this array.
             modelSkinController.skins = new SkinDef[]
             {
-                   R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_DEFAULT_SKIN_NAME", "base", defaultRendererInfos)),
-                 R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN01_NAME", "skin01", defaultRendererInfos)),
-                 R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN02_NAME", "skin02", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN03_NAME", "skin03", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN04_NAME", "skin04", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN05_NAME", "skin05", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN06_NAME", "skin06", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN07_NAME", "skin07", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN08_NAME", "skin08", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN09_NAME", "skin09", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN10_NAME", "skin10", defaultRendererInfos)),
-               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(list2, gameObject2, "DRAVENBODY_SKIN11_NAME", "skin11", defaultRendererInfos)),
+                   R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_DEFAULT_SKIN_NAME", "base", defaultRendererInfos)),
+                 R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN01_NAME", "skin01", defaultRendererInfos)),
+                 R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN02_NAME", "skin02", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN03_NAME", "skin03", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN04_NAME", "skin04", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN05_NAME", "skin05", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN06_NAME", "skin06", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN07_NAME", "skin07", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN08_NAME", "skin08", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN09_NAME", "skin09", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN10_NAME", "skin10", defaultRendererInfos)),
+               R2API.LoadoutAPI.CreateNewSkinDef(Utils.CreateNewSkinDefInfo(skinObjects, model, "DRAVENBODY_SKIN11_NAME", "skin11", defaultRendererInfos)),
         };
 
             HealthComponent health = characterPrefab.GetComponent<HealthComponent>();
@@ -296,83 +294,83 @@ namespace Syribex
             characterPrefab.GetComponent<Interactor>().maxInteractionDistance = 3f;
             characterPrefab.GetComponent<InteractionDriver>().highlightInteractor = true;
 
-            SfxLocator component14 = characterPrefab.GetComponent<SfxLocator>();
-            component14.deathSound = "Play_ui_player_death";
-            component14.barkSound = "";
-            component14.openSound = "";
-            component14.landingSound = "Play_char_land";
-            component14.fallDamageSound = "Play_char_land_fall_damage";
-            component14.aliveLoopStart = "";
-            component14.aliveLoopStop = "";
+            SfxLocator sfxLocator = characterPrefab.GetComponent<SfxLocator>();
+            sfxLocator.deathSound = "Play_ui_player_death";
+            sfxLocator.barkSound = "";
+            sfxLocator.openSound = "";
+            sfxLocator.landingSound = "Play_char_land";
+            sfxLocator.fallDamageSound = "Play_char_land_fall_damage";
+            sfxLocator.aliveLoopStart = "";
+            sfxLocator.aliveLoopStop = "";
 
-            Rigidbody component15 = characterPrefab.GetComponent<Rigidbody>();
-            component15.mass = 100f;
-            component15.drag = 0f;
-            component15.angularDrag = 0f;
-            component15.useGravity = false;
+            Rigidbody rigidbody = characterPrefab.GetComponent<Rigidbody>();
+            rigidbody.mass = 100f;
+            rigidbody.drag = 0f;
+            rigidbody.angularDrag = 0f;
+            rigidbody.useGravity = false;
             // The rigidbody is kinematic with gravity off because KinematicCharacterMotor moves
             // the body; gravity and movement come from the motor.
-            component15.isKinematic = true;
-            component15.interpolation = RigidbodyInterpolation.None;
-            component15.collisionDetectionMode = CollisionDetectionMode.Discrete;
-            component15.constraints = RigidbodyConstraints.None;
+            rigidbody.isKinematic = true;
+            rigidbody.interpolation = RigidbodyInterpolation.None;
+            rigidbody.collisionDetectionMode = CollisionDetectionMode.Discrete;
+            rigidbody.constraints = RigidbodyConstraints.None;
 
 
             // The model's "collider" child serves as the motor's capsule and also carries the one
             // hurtbox, so physics and hit detection use the same shape.
-            CapsuleCollider component17 = childLocator.FindChild("collider").GetComponent<CapsuleCollider>();
-            component17.isTrigger = false;
-            component17.material = null;
+            CapsuleCollider capsuleCollider = childLocator.FindChild("collider").GetComponent<CapsuleCollider>();
+            capsuleCollider.isTrigger = false;
+            capsuleCollider.material = null;
 
 
-            KinematicCharacterMotor component18 = characterPrefab.GetComponent<KinematicCharacterMotor>();
-            component18.CharacterController = component5;
-            component18.Capsule = component17;
-            component18.Rigidbody = component15;
-            component18.DetectDiscreteCollisions = false;
-            component18.GroundDetectionExtraDistance = 0f;
-            component18.MaxStepHeight = 0.2f;
-            component18.MinRequiredStepDepth = 0.1f;
-            component18.MaxStableSlopeAngle = 55f;
-            component18.MaxStableDistanceFromLedge = 0.5f;
-            component18.PreventSnappingOnLedges = false;
-            component18.MaxStableDenivelationAngle = 55f;
-            component18.RigidbodyInteractionType = RigidbodyInteractionType.None;
-            component18.PreserveAttachedRigidbodyMomentum = true;
-            component18.HasPlanarConstraint = false;
-            component18.PlanarConstraintAxis = Vector3.up;
-            component18.StepHandling = StepHandlingMethod.None;
-            component18.LedgeHandling = true;
-            component18.InteractiveRigidbodyHandling = true;
-            component18.SafeMovement = false;
-
-
-
+            KinematicCharacterMotor kinematicCharacterMotor = characterPrefab.GetComponent<KinematicCharacterMotor>();
+            kinematicCharacterMotor.CharacterController = characterMotor;
+            kinematicCharacterMotor.Capsule = capsuleCollider;
+            kinematicCharacterMotor.Rigidbody = rigidbody;
+            kinematicCharacterMotor.DetectDiscreteCollisions = false;
+            kinematicCharacterMotor.GroundDetectionExtraDistance = 0f;
+            kinematicCharacterMotor.MaxStepHeight = 0.2f;
+            kinematicCharacterMotor.MinRequiredStepDepth = 0.1f;
+            kinematicCharacterMotor.MaxStableSlopeAngle = 55f;
+            kinematicCharacterMotor.MaxStableDistanceFromLedge = 0.5f;
+            kinematicCharacterMotor.PreventSnappingOnLedges = false;
+            kinematicCharacterMotor.MaxStableDenivelationAngle = 55f;
+            kinematicCharacterMotor.RigidbodyInteractionType = RigidbodyInteractionType.None;
+            kinematicCharacterMotor.PreserveAttachedRigidbodyMomentum = true;
+            kinematicCharacterMotor.HasPlanarConstraint = false;
+            kinematicCharacterMotor.PlanarConstraintAxis = Vector3.up;
+            kinematicCharacterMotor.StepHandling = StepHandlingMethod.None;
+            kinematicCharacterMotor.LedgeHandling = true;
+            kinematicCharacterMotor.InteractiveRigidbodyHandling = true;
+            kinematicCharacterMotor.SafeMovement = false;
 
 
 
 
 
-            HurtBoxGroup hurtBoxGroup = gameObject.AddComponent<HurtBoxGroup>();
 
-            HurtBox hurtBoxArray = ((Component)component17).gameObject.AddComponent<HurtBox>();
-            ((Component)hurtBoxArray).gameObject.layer = LayerIndex.entityPrecise.intVal;
-            hurtBoxArray.healthComponent = health;
-            hurtBoxArray.isBullseye = true;
-            hurtBoxArray.damageModifier = HurtBox.DamageModifier.Normal;
-            hurtBoxArray.hurtBoxGroup = hurtBoxGroup;
+
+
+            HurtBoxGroup hurtBoxGroup = model.AddComponent<HurtBoxGroup>();
+
+            HurtBox hurtBox = capsuleCollider.gameObject.AddComponent<HurtBox>();
+            hurtBox.gameObject.layer = LayerIndex.entityPrecise.intVal;
+            hurtBox.healthComponent = health;
+            hurtBox.isBullseye = true;
+            hurtBox.damageModifier = HurtBox.DamageModifier.Normal;
+            hurtBox.hurtBoxGroup = hurtBoxGroup;
             // indexInGroup 0 has to match its position in hurtBoxes, and bullseyeCount 1 matches
             // the single hurtbox marked as bullseye.
-            hurtBoxArray.indexInGroup = 0;
+            hurtBox.indexInGroup = 0;
             hurtBoxGroup.hurtBoxes = (new HurtBox[]
             {
-               hurtBoxArray
+               hurtBox
             });
-            hurtBoxGroup.mainHurtBox = hurtBoxArray;
+            hurtBoxGroup.mainHurtBox = hurtBox;
             hurtBoxGroup.bullseyeCount = 1;
-            AimAnimator aimAnimator = gameObject.AddComponent<AimAnimator>();
-            aimAnimator.inputBank = component6;
-            aimAnimator.directionComponent = component3;
+            AimAnimator aimAnimator = model.AddComponent<AimAnimator>();
+            aimAnimator.inputBank = inputBank;
+            aimAnimator.directionComponent = characterDirection;
             aimAnimator.pitchRangeMax = 55f;
             aimAnimator.pitchRangeMin = -50f;
             aimAnimator.yawRangeMin = -44f;
@@ -381,13 +379,13 @@ namespace Syribex
             aimAnimator.yawGiveupRange = 10f;
             aimAnimator.giveupDuration = 8f;
 
-            FootstepHandler footstepHandler = gameObject.AddComponent<FootstepHandler>();
+            FootstepHandler footstepHandler = model.AddComponent<FootstepHandler>();
             footstepHandler.baseFootstepString = "Play_player_footstep";
             footstepHandler.sprintFootstepOverrideString = "";
             footstepHandler.enableFootstepDust = true;
             footstepHandler.footstepDustPrefab = RoR2.LegacyResourcesAPI.Load<GameObject>("Prefabs/GenericFootstepDust");
 
-            EntityStateMachine entityStateMachine = component4.GetComponent<EntityStateMachine>();
+            EntityStateMachine entityStateMachine = characterBody.GetComponent<EntityStateMachine>();
             // Death is handled by the body's first EntityStateMachine, the one GetComponent
             // returns, which is the same machine whose main state becomes CharacterMain below.
             characterPrefab.GetComponent<CharacterDeathBehavior>().deathStateMachine = characterPrefab.GetComponent<EntityStateMachine>();
@@ -396,19 +394,19 @@ namespace Syribex
 
             // An extra state machine named "Dash" lets the utility and the Return override run
             // next to the weapon and slide states instead of replacing them.
-            EntityStateMachine entityStateMachine2 = characterPrefab.AddComponent<EntityStateMachine>();
-            entityStateMachine2.customName = "Dash";
-            entityStateMachine2.initialStateType = new SerializableEntityStateType(typeof(Idle));
-            entityStateMachine2.mainStateType = new SerializableEntityStateType(typeof(Idle));
+            EntityStateMachine dashStateMachine = characterPrefab.AddComponent<EntityStateMachine>();
+            dashStateMachine.customName = "Dash";
+            dashStateMachine.initialStateType = new SerializableEntityStateType(typeof(Idle));
+            dashStateMachine.mainStateType = new SerializableEntityStateType(typeof(Idle));
             entityStateMachine.mainStateType = new EntityStates.SerializableEntityStateType(typeof(CharacterMain));
 
             // Adding the machine to the NetworkStateMachine list is what syncs its states across
             // clients; a machine left out of the list would only change on the local side.
-            NetworkStateMachine networkStateMachine = component4.GetComponent<NetworkStateMachine>();
+            NetworkStateMachine networkStateMachine = characterBody.GetComponent<NetworkStateMachine>();
             // The stored array is copied into a list, extended, then written back as a new array,
             // since an array's length cannot grow in place.
             List<EntityStateMachine> stateMachines = networkStateMachine.stateMachines.ToList();
-            stateMachines.Add(entityStateMachine2);
+            stateMachines.Add(dashStateMachine);
             networkStateMachine.stateMachines = stateMachines.ToArray();
 
             // The body has to be fully set up before it is registered, because RegisterCharacter
@@ -475,12 +473,12 @@ namespace Syribex
 
             // The AI master is a clone of the commando monster master, so it keeps that master's
             // AI with only bodyPrefab pointing at this body.
-            GameObject gameObject3 = R2API.PrefabAPI.InstantiateClone(RoR2.LegacyResourcesAPI.Load<GameObject>("Prefabs/CharacterMasters/CommandoMonsterMaster"), "SyribexMaster", true);
-            CharacterMaster component2 = gameObject3.GetComponent<CharacterMaster>();
-            component2.bodyPrefab = characterPrefab;
+            GameObject masterPrefab = R2API.PrefabAPI.InstantiateClone(RoR2.LegacyResourcesAPI.Load<GameObject>("Prefabs/CharacterMasters/CommandoMonsterMaster"), "SyribexMaster", true);
+            CharacterMaster characterMaster = masterPrefab.GetComponent<CharacterMaster>();
+            characterMaster.bodyPrefab = characterPrefab;
 
             // register the CharacterMaster in the game, using the ContentAddition system
-            R2API.ContentAddition.AddMaster(gameObject3);
+            R2API.ContentAddition.AddMaster(masterPrefab);
         }
 
 
