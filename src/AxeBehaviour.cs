@@ -27,7 +27,7 @@ namespace Syribex
         /// </summary>
         public int skinIndex => body ? (int) body.skinIndex : 0;
 
-        private uint ID
+        private uint catchID
         {
             get
             {
@@ -62,7 +62,7 @@ namespace Syribex
         }
         public void Catch()
         {
-            AkSoundEngine.PostEvent(ID, gameObject);
+            AkSoundEngine.PostEvent(catchID, gameObject);
             // The effect spawns 0.8 units below the transform position.
             if (skinIndex == 11) EffectManager.SimpleEffect(Prefabs.catchEffectSkin, new Vector3(transform.position.x, transform.position.y - 0.8f, transform.position.z), Quaternion.identity, false);
             else EffectManager.SimpleEffect(Prefabs.catchEffect, new Vector3(transform.position.x, transform.position.y - 0.8f, transform.position.z), Quaternion.identity, false);

@@ -342,7 +342,7 @@ namespace Syribex
             // Skin 11 loses its flight loop as well; the base already cleared it, so this clears
             // it again after cloning.
             ultAxeSkin11Projectile.GetComponent<ProjectileController>().flightSoundLoop = null;
-            ultAxeSkin11Projectile.GetComponent<SyribexBoomerang>().ID = Sounds.Play_Syribex_Skin_R_Return;
+            ultAxeSkin11Projectile.GetComponent<SyribexBoomerang>().returnID = Sounds.Play_Syribex_Skin_R_Return;
 
             ///////////////////////////// ORB EFFECTS /////////////////////////////
 

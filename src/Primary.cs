@@ -41,7 +41,7 @@ namespace Syribex
 
         private GameObject projectilePrefab;
 
-        private float damage;
+        private float currentDamageCoefficient;
         private DamageType damageType;
 
         public override void OnEnter()
@@ -60,7 +60,7 @@ namespace Syribex
             PlayAnim();
 
             //Set which axe is used for math
-            damage = hasAxeBuff ? axeDamageCoefficient : damageCoefficient;
+            currentDamageCoefficient = hasAxeBuff ? axeDamageCoefficient : damageCoefficient;
 
             damageType = DamageType.Generic;
 
@@ -220,7 +220,7 @@ namespace Syribex
                     FireProjectileInfo value = new FireProjectileInfo
                     {
                         crit = crit,
-                        damage = characterBody.damage * damage,
+                        damage = characterBody.damage * currentDamageCoefficient,
                         damageColorIndex = DamageColorIndex.Default,
                         force = 100f,
                         owner = base.gameObject,

@@ -14,8 +14,8 @@ namespace Syribex
         public ProjectileController controller;
         public BoomerangProjectile boomer;
 
-        public uint ID = Sounds.Play_Syribex_R_Return;
-        uint id;
+        public uint returnID = Sounds.Play_Syribex_R_Return;
+        uint flightID;
 
         private void Start()
         {
@@ -25,9 +25,9 @@ namespace Syribex
             boomer = GetComponent<BoomerangProjectile>();
             // The default return event pairs with the default flight loop. Any other ID selects
             // the skin flight loop.
-            if (ID == Sounds.Play_Syribex_R_Return)
-                id = AkSoundEngine.PostEvent(Sounds.Play_Syribex_R_Mis, gameObject);
-            else id = AkSoundEngine.PostEvent(Sounds.Play_Syribex_Skin_R_Mis, gameObject);
+            if (returnID == Sounds.Play_Syribex_R_Return)
+                flightID = AkSoundEngine.PostEvent(Sounds.Play_Syribex_R_Mis, gameObject);
+            else flightID = AkSoundEngine.PostEvent(Sounds.Play_Syribex_Skin_R_Mis, gameObject);
         }
         private void FixedUpdate()
         {
@@ -63,8 +63,8 @@ namespace Syribex
         /// </summary>
         private void OnDisable()
         {
-            AkSoundEngine.StopPlayingID(id);
-            AkSoundEngine.PostEvent(ID, gameObject);
+            AkSoundEngine.StopPlayingID(flightID);
+            AkSoundEngine.PostEvent(returnID, gameObject);
         }
     }
 }

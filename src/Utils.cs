@@ -42,7 +42,7 @@ namespace Syribex
         {
             // With name "AxeR", newName becomes "AxeUtilityProjectile". Every "R" in the name is
             // replaced, not just the first.
-            string newName = name.Replace("R", "Utility") + $"Projectile";
+            string newName = name.Replace("R", "Utility") + "Projectile";
             var newGhost = CreateNewUtilityGhost(name);
             // The third argument registers the clone as a networked prefab, which projectiles need
             // to spawn on clients.
@@ -57,8 +57,8 @@ namespace Syribex
         /// </summary>
         internal static GameObject CreateNewUtilityGhost(string name)
         {
-            GameObject e = Assets.MainAssetBundle.LoadAsset<GameObject>(name);
-            GameObject newEffect = PrefabAPI.InstantiateClone(e,name.Replace("R", "Utility") + "ProjectileGhost", false);
+            GameObject model = Assets.MainAssetBundle.LoadAsset<GameObject>(name);
+            GameObject newEffect = PrefabAPI.InstantiateClone(model, name.Replace("R", "Utility") + "ProjectileGhost", false);
             newEffect.AddComponent<ProjectileGhostController>();
             
             Transform transform = newEffect.transform.GetChild(0);
@@ -215,8 +215,7 @@ namespace Syribex
         {
             if (!texture) return null;
             // Covers the whole texture with the pivot at the centre. A missing texture gives null.
-            var newSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-            return newSprite;
+            return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         }
         /// <summary>
         /// Searches loaded objects, inactive ones included. Objects with any hideFlags are skipped,
@@ -224,7 +223,7 @@ namespace Syribex
         /// </summary>
         public static GameObject FindInActiveObjectByName(string name)
         {
-            Transform[] objs = Resources.FindObjectsOfTypeAll<Transform>() as Transform[];
+            Transform[] objs = Resources.FindObjectsOfTypeAll<Transform>();
             for (int i = 0; i < objs.Length; i++)
             {
                 if (objs[i].hideFlags == HideFlags.None)
@@ -322,7 +321,7 @@ namespace Syribex
         /// </summary>
         public static Material FindMaterial(string name)
         {
-            Material[] objs = Resources.FindObjectsOfTypeAll<Material>() as Material[];
+            Material[] objs = Resources.FindObjectsOfTypeAll<Material>();
             for (int i = 0; i < objs.Length; i++)
             {
                 if (objs[i].hideFlags == HideFlags.None)
